@@ -26,7 +26,7 @@ public class script_bomb : MonoBehaviour {
 	public void OnTriggerEnter(Collider other) {
 		// Only destroys when the hit collider sits two levels under an object named "Enemy" (or a copy), so
 		// the whole enemy goes, not just the part that was hit.
-		if(other.gameObject.transform.parent.gameObject.transform.parent.gameObject.name.StartsWith("Enemy")) Destroy(other.gameObject.transform.parent.gameObject.transform.parent.gameObject);
+		if(other.transform.parent.parent.gameObject.name.StartsWith("Enemy")) Destroy(other.transform.parent.parent.gameObject);
 	}
 
 	public void SetColor(Color bodyColor, Color trailColor) {
