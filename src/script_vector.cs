@@ -24,8 +24,8 @@ public class script_vector : MonoBehaviour {
 
 	public void FixedUpdate() {
 		// Angle to player
-		Vector3 mouse = player.position;
-		float angle = Mathf.Atan2(mouse.y - transform.position.y, mouse.x - transform.position.x) * 180 / Mathf.PI;
+		Vector3 target = player.position;
+		float angle = Mathf.Atan2(target.y - transform.position.y, target.x - transform.position.x) * 180 / Mathf.PI;
 		transform.eulerAngles = new Vector3(0, 0, angle);
 
 		// Move to player
